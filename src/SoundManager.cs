@@ -6,6 +6,9 @@ using System.Collections;
 /// flags in PlayerPrefs.
 /// </summary>
 public class SoundManager : MonoBehaviour {
+
+	// Ids for PlaySound; pauseResume and menuMusic have no case there.
+	public enum Sounds { btnTap = 0, levelComplete = 1, levelFailed = 2, pauseResume = 3, menuMusic = 5 }
 	
 	public AudioClip DogAttack1Sound;
 	public AudioClip DogAttack2Sound;

@@ -1,0 +1,50 @@
+using System;
+using System.Reflection;
+using System.Reflection.Emit;
+using UnityEngine;
+using Xunit;
+
+// The game keeps static state, so test classes run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts as a fresh run of the app would: the static state of the game and of the
+/// stand-ins back at its start. A test fails when a script threw.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected GameTest()
+    {
+        Reset(typeof(Constant).Assembly);
+        Reset(typeof(Engine).Assembly);
+    }
+
+    static void Reset(Assembly assembly)
+    {
+        foreach (Type type in assembly.GetTypes())
+        {
+            if (type.IsGenericTypeDefinition || type.Name.StartsWith("<"))
+                continue;
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!field.IsLiteral && !field.IsInitOnly)
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            if (type.TypeInitializer != null)
+                RunAgain(type.TypeInitializer);
+        }
+    }
+
+    // Reflection runs a type's initializer only once, so a call to it is emitted instead.
+    static void RunAgain(ConstructorInfo initializer)
+    {
+        var method = new DynamicMethod("RunAgain", null, Type.EmptyTypes, typeof(GameTest).Module, true);
+        ILGenerator il = method.GetILGenerator();
+        il.Emit(OpCodes.Call, initializer);
+        il.Emit(OpCodes.Ret);
+        method.Invoke(null, null);
+    }
+
+    public virtual void Dispose()
+    {
+        Assert.Equal(0, Engine.exceptionCount);
+    }
+}
