@@ -17,7 +17,7 @@ public class GraggeDoorOpen : MonoBehaviour
 
 	void Update ()
 	{
-        if (doorpos.y <= -5f)
+        if (doorpos.y <= 5f)
         {
             doorpos.y += Time.deltaTime * IncreaseTime;
             GraggeDoor.transform.localPosition = new Vector3(GraggeDoor.transform.localPosition.x,

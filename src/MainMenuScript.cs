@@ -77,6 +77,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     {
         // Static, so the count persists across menu scene reloads within one app session.
         rateCounter = rateCounter + 1;
+        LevelUnlock += UnlockNextLevelOfMode;
       
         if (Constant.currentPlayerMode == 0)
         {
@@ -372,6 +373,9 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     {
         // Shows the banner as soon as the menu starts.
         ConsoliGSSUtills.showBanner();
+        // The rate dialog comes on every second menu visit, as RateUsHandler does in gameplay.
+        if (rateCounter % 2 == 0)
+            StartCoroutine(ShowRateDialog());
 
         SoundManager = FindObjectOfType<SoundManager>();
         UpdateCoins();
@@ -483,6 +487,34 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         CarSelectionScreen[Constant.currentPlayerMode].SetActive(false);
         CurrentGarage[Constant.currentPlayerMode].SetActive(false);
         Episode[Constant.currentPlayerMode].SetActive(true);
+        ShowLevelLocks();
+    }
+
+    /// <summary>
+    /// Hides the locks of the current mode's open levels: lock i belongs to level i + 1.
+    /// </summary>
+    void ShowLevelLocks()
+    {
+        GameObject[] locks = Constant.currentPlayerMode == 0 ? allLevelLocks : allLevelLocksNext;
+        int savedLevel = PlayerPrefs.GetInt(Constant.currentPlayerMode == 0 ? Constant.level : Constant.levelGangster, 1);
+        for (int i = 0; i < savedLevel && i < locks.Length; i++)
+        {
+            locks[i].SetActive(false);
+        }
+    }
+
+    public void OnLevelButtonPressed(int selectedLevel)
+    {
+        SoundManager.PlaySound(0);
+        // A level above the mode's saved level is still locked.
+        if (selectedLevel > PlayerPrefs.GetInt(Constant.currentPlayerMode == 0 ? Constant.level : Constant.levelGangster, 1))
+        {
+            return;
+        }
+        PlayerPrefs.SetInt("SELECTED_LEVEL", selectedLevel);
+        Constant.Selected_Level = selectedLevel;
+
+        loadGameplayScene();
     }
 
     public void loadGameplayScene()
@@ -666,6 +698,24 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     }
 
     System.Action LevelUnlock;
+
+    /// <summary>
+    /// Subscribed to LevelUnlock: opens the current mode's next level.
+    /// </summary>
+    void UnlockNextLevelOfMode()
+    {
+        if (Constant.currentPlayerMode == 0)
+        {
+            Constant.currentLevel = PlayerPrefs.GetInt(Constant.level, 1) + 1;
+            PlayerPrefs.SetInt(Constant.level, Constant.currentLevel);
+        }
+        else
+        {
+            Constant.currentLevelGangster = PlayerPrefs.GetInt(Constant.levelGangster, 1) + 1;
+            PlayerPrefs.SetInt(Constant.levelGangster, Constant.currentLevelGangster);
+        }
+        ShowLevelLocks();
+    }
     int coins;
     
     public void buyItem(int inappID)
@@ -756,6 +806,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         BackStack.stack.Push(Episode[Constant.currentPlayerMode]);
         CarSelectionScreenPolice.SetActive(false);
         Episode[Constant.currentPlayerMode].SetActive(true);
+        ShowLevelLocks();
     }
 
     public void reward_function()

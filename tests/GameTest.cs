@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using UnityEngine;
@@ -13,10 +14,33 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+    protected readonly Host host;
+
     protected GameTest()
     {
         Reset(typeof(Constant).Assembly);
         Reset(typeof(Engine).Assembly);
+        host = new Host();
+    }
+
+    // Runs typed commands as the host takes them; each must be understood and find its object.
+    protected void Do(params string[] commands)
+    {
+        foreach (string command in commands)
+            Assert.Equal("", host.Run(command));
+    }
+
+    // The object of that name, active or not.
+    protected static GameObject Obj(string name) => Engine.Objects.First(go => go.name == name);
+
+    protected static bool Active(string name) => Host.Find(name) != null;
+
+    // From the splash through GameState into the menu, as the app starts.
+    protected void Boot()
+    {
+        host.Start("Splash");
+        host.Wait(1);
+        Assert.Equal(Constant.HomeScreen, Application.loadedLevelName);
     }
 
     static void Reset(Assembly assembly)
