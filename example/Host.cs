@@ -21,6 +21,7 @@ public partial class Host
         Engine.AddScene("Splash", BuildSplash);
         Engine.AddScene("GameState", BuildGameState);
         Engine.AddScene(Constant.HomeScreen, BuildMainMenu);
+        Engine.AddScene(Constant.GameplayScreen, BuildGamePlay);
     }
 
     public static void Main(string[] args)

@@ -100,6 +100,7 @@ public class GamePlayHud : MonoBehaviour
         // The car controls must be the first child of this HUD object.
         CarControls = this.gameObject.transform.GetChild(0).gameObject;
         levelFailCounter = PlayerPrefs.GetInt("LEVELFAILCOUNTER" , 0);
+        SelectedLevel = Constant.Selected_Level;
 
 		// set Score
 		_scorePointsText.text = scoreAchieved.ToString() +" / "+ _scorePerLevel[Constant.Selected_Level] ;
@@ -586,12 +587,12 @@ public class GamePlayHud : MonoBehaviour
 
     private void OnEnable()
     {
-
+        ConsoliAds.onRewardedVideoAdCompletedEvent += RewardTheUser;
         
     }
     private void OnDisable()
     {
-
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= RewardTheUser;
         
     }
 
@@ -605,6 +606,7 @@ public class GamePlayHud : MonoBehaviour
     {
 
         WatchVideoNum = number;
+        ConsoliGSSUtills.showRewardedVideo();
     }
 
     /// <summary>
@@ -625,6 +627,9 @@ public class GamePlayHud : MonoBehaviour
                 break;
             case 1:
                 //LevelFail
+                // The fail dialog froze time and hid the car.
+                Time.timeScale = 1;
+                Player.SetActive(true);
                 Player.GetComponent<HealthScript>().reSpawnPlayerCar();
                 StartCoroutine(hideLevelfailDialog());
                 break;

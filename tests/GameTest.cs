@@ -30,8 +30,8 @@ public abstract class GameTest : IDisposable
             Assert.Equal("", host.Run(command));
     }
 
-    // The object of that name, active or not.
-    protected static GameObject Obj(string name) => Engine.Objects.First(go => go.name == name);
+    // The object of that name, an active one first.
+    protected static GameObject Obj(string name) => Engine.Objects.OrderBy(go => !go.activeInHierarchy).First(go => go.name == name);
 
     protected static bool Active(string name) => Host.Find(name) != null;
 
@@ -65,6 +65,20 @@ public abstract class GameTest : IDisposable
         il.Emit(OpCodes.Call, initializer);
         il.Emit(OpCodes.Ret);
         method.Invoke(null, null);
+    }
+
+    // Saves the level as open in both modes, boots, and plays it from the mode's level screen
+    // with the car that many places after the first; the objective is then showing.
+    protected void PlayLevel(int level, string mode = "Police", int nextCars = 0)
+    {
+        PlayerPrefs.SetInt(Constant.level, level);
+        PlayerPrefs.SetInt(Constant.levelGangster, level);
+        Boot();
+        Do("tap Play", "tap " + mode);
+        for (int i = 0; i < nextCars; i++)
+            Do("tap NextCar");
+        Do("tap Select", "tap Level" + level, "wait 0.3");
+        Assert.Equal(Constant.GameplayScreen, Application.loadedLevelName);
     }
 
     public virtual void Dispose()

@@ -117,7 +117,7 @@ public class MenuTests : GameTest
         Do("tap Level3");
         Assert.Equal(3, Constant.Selected_Level);
         Assert.Equal(3, PlayerPrefs.GetInt("SELECTED_LEVEL"));
-        Assert.Equal(Constant.GameplayScreen, Constant.CurrentScene);
+        Assert.Equal(Constant.GameplayScreen, Application.loadedLevelName);
     }
 
     [Fact]
@@ -177,7 +177,7 @@ public class MenuTests : GameTest
         Do("tap Close", "tap Play", "tap Police", "tap Select", "tap BonusLevel");
         Assert.InRange(Constant.Selected_Level, 2, 10);
         Assert.Equal(Constant.Selected_Level, PlayerPrefs.GetInt("SELECTED_LEVEL"));
-        Assert.Equal(Constant.GameplayScreen, Constant.CurrentScene);
+        Assert.Equal(Constant.GameplayScreen, Application.loadedLevelName);
     }
 
     [Fact]
