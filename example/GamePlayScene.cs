@@ -13,7 +13,7 @@ public partial class Host
 {
     static float[] PerLevel(int count, System.Func<int, float> value) => Enumerable.Range(0, count).Select(value).ToArray();
 
-    static void BuildGamePlay()
+    static void BuildGamePlay(string mode)
     {
         New("VehicleManager").AddComponent<VehicleManager>();
         BuildSoundManager();
@@ -111,20 +111,26 @@ public partial class Host
         PlayerModeHandler playerModes = New("PlayerModeHandler").AddComponent<PlayerModeHandler>();
         var carChanges = new CarChangeButtonHandler[2];
         playerModes._PlayerMode = new GameObject[2];
-        for (int mode = 0; mode < 2; mode++)
+        for (int player = 0; player < 2; player++)
         {
-            GameObject modeObject = playerModes._PlayerMode[mode] = New(mode == 0 ? "PolicePlayer" : "GangsterPlayer", playerModes.gameObject, false);
-            PlayerHandler handler = modeObject.AddComponent<PlayerHandler>();
-            handler._RCC_Camera = rccCamera;
-            handler._myPlayer = Enumerable.Range(1, 5).Select(car => PlayerCar((mode == 0 ? "PoliceCar" : "GangsterCar") + car, modeObject, backMirror)).ToArray();
-            handler._spawnPosition = Enumerable.Range(0, 11).Select(point => New("Spawn" + point, modeObject).At(point == 10 ? 500 : 2 * point, 0, 0).transform).ToArray();
-            handler._lights = new[] { New("SirenLights", modeObject, false) };
-            if (mode == 0)
-                siren._PlayerHandler = handler;
-            carChanges[mode] = modeObject.AddComponent<CarChangeButtonHandler>();
-            carChanges[mode]._playerCars = handler._myPlayer;
-            carChanges[mode]._canvasFadeIn = fade;
-            carChanges[mode]._GamePlayHud = hud;
+            GameObject modeObject = playerModes._PlayerMode[player] = New(player == 0 ? "PolicePlayer" : "GangsterPlayer", playerModes.gameObject, false);
+            GameObject[] cars = Enumerable.Range(1, 5).Select(car => PlayerCar((player == 0 ? "PoliceCar" : "GangsterCar") + car, modeObject, backMirror)).ToArray();
+            if (mode == "whirlpool")
+                modeObject.AddComponent<WirlPoolLevelController>().PlayerCars = cars;
+            else
+            {
+                PlayerHandler handler = modeObject.AddComponent<PlayerHandler>();
+                handler._RCC_Camera = rccCamera;
+                handler._myPlayer = cars;
+                handler._spawnPosition = Enumerable.Range(0, 11).Select(point => New("Spawn" + point, modeObject).At(point == 10 ? 500 : 2 * point, 0, 0).transform).ToArray();
+                handler._lights = new[] { New("SirenLights", modeObject, false) };
+                if (player == 0)
+                    siren._PlayerHandler = handler;
+            }
+            CarChangeButtonHandler carChange = carChanges[player] = modeObject.AddComponent<CarChangeButtonHandler>();
+            carChange._playerCars = cars;
+            carChange._canvasFadeIn = fade;
+            carChange._GamePlayHud = hud;
         }
         // One button serves both modes; the other mode's handler never woke and does nothing.
         Button("ChangeCar", controls, () => { carChanges[0].ChangeCar(); carChanges[1].ChangeCar(); });
@@ -141,7 +147,12 @@ public partial class Host
                     EnemyCar("Enemy" + i, group).At(-100 - 10 * i, 0, 50);
                 return group;
             }).ToArray();
-        New("LevelTask").AddComponent<LevelBaseTask>()._enemiesPerLevel = enemiesPerLevel;
+        if (mode == "free")
+            AddFreeMode(backMirror);
+        else
+            New("LevelTask").AddComponent<LevelBaseTask>()._enemiesPerLevel = enemiesPerLevel;
+        if (mode == "tutorial")
+            AddTutorial(hud);
 
         // The scenery: city and offroad sets, whose first pieces hold the checkpoints of levels 1 and 2.
         GameObject sceneries = New("Sceneries");

@@ -16,17 +16,19 @@ public partial class Host
     public const float FrameTime = 1f / 30;
     const string Usage = "commands: tap NAME, hold NAME, release NAME, key NAME, move NAME x y z, wait S, show [NAME]\n";
 
-    public Host()
+    // The gameplay scene's mode: null for the levels, or free, tutorial or whirlpool.
+    public Host(string gamePlayMode = null)
     {
         Engine.AddScene("Splash", BuildSplash);
         Engine.AddScene("GameState", BuildGameState);
         Engine.AddScene(Constant.HomeScreen, BuildMainMenu);
-        Engine.AddScene(Constant.GameplayScreen, BuildGamePlay);
+        Engine.AddScene(Constant.GameplayScreen, () => BuildGamePlay(gamePlayMode));
+        Engine.AddScene("Sample", BuildSample);
     }
 
     public static void Main(string[] args)
     {
-        var host = new Host();
+        var host = new Host(args.Length > 1 ? args[1] : null);
         host.Start(args.Length > 0 ? args[0] : "Splash");
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -141,7 +143,7 @@ public partial class Host
             if (parts.Count > 0)
                 lines.Add(Path(go) + ": " + string.Join(", ", parts));
         }
-        lines.AddRange(Engine.GUIItems.Select(item => "gui: " + item));
+        lines.AddRange(Engine.GUIItems.Select(item => "gui: " + item.Replace("\n", "\\n")));
         return string.Join("\n", lines) + "\n";
     }
 

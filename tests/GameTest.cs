@@ -14,7 +14,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-    protected readonly Host host;
+    protected Host host;
 
     protected GameTest()
     {
