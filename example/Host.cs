@@ -126,7 +126,7 @@ public partial class Host
 
     // Time.timeScale, every active object with a Text, an Image, a Button or a playing
     // AudioSource, and the OnGUI labels and buttons.
-    public string Screen()
+    string Screen()
     {
         var lines = new List<string> { "timeScale " + Time.timeScale.ToString(CultureInfo.InvariantCulture) };
         foreach (GameObject go in Engine.Objects.Where(go => go.activeInHierarchy))

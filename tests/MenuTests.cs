@@ -112,7 +112,7 @@ public class MenuTests : GameTest
         Assert.True(Locked("Level4"));
         Do("tap Level4");
         Assert.Equal(Constant.HomeScreen, Application.loadedLevelName);
-        Assert.False(PlayerPrefs.HasKey("SELECTED_LEVEL"));
+        Assert.Equal(0, PlayerPrefs.GetInt("SELECTED_LEVEL"));
 
         Do("tap Level3");
         Assert.Equal(3, Constant.Selected_Level);
@@ -244,7 +244,8 @@ public class MenuTests : GameTest
             return new Vector3(d.x, 0, d.z).magnitude;
         }
         Assert.Equal(20, HorizontalDistance("CameraSpot1"), 2);
-        Assert.Equal(new Vector2(0, 0).ToString(), ((RectTransform)Obj("BannerCanvas").transform).anchoredPosition.ToString());
+        Vector2 banner = ((RectTransform)Obj("BannerCanvas").transform).anchoredPosition;
+        Assert.True(banner.x == 0 && banner.y == 0);
         float turn = Obj("Turntable").transform.eulerAngles.y, door = Obj("GarageDoor").transform.localPosition.y;
         car.localScale = new Vector3(2, 2, 2);
         host.Wait(1);

@@ -112,17 +112,15 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collision(Collider other) { collider = other; }
+        internal Collision(Collider other) { collider = other; }
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider.transform;
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -138,7 +136,7 @@ namespace UnityEngine
                 if (entry < nearest)
                 {
                     nearest = entry;
-                    hitInfo = new RaycastHit { collider = box, distance = entry * (end - start).magnitude };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
-        public static float time => (float)Engine.clock;
     }
 
     public static class PlayerPrefs
@@ -18,7 +17,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out int value) ? value : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() => values.Clear();
         public static void Save() { }
     }
