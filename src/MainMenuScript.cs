@@ -487,17 +487,22 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         CarSelectionScreen[Constant.currentPlayerMode].SetActive(false);
         CurrentGarage[Constant.currentPlayerMode].SetActive(false);
         Episode[Constant.currentPlayerMode].SetActive(true);
-        ShowLevelLocks();
+        HideOpenLevelLocks();
+    }
+
+    // The PlayerPrefs key of the current mode's highest open level.
+    string LevelKey
+    {
+        get { return Constant.currentPlayerMode == 0 ? Constant.level : Constant.levelGangster; }
     }
 
     /// <summary>
     /// Hides the locks of the current mode's open levels: lock i belongs to level i + 1.
     /// </summary>
-    void ShowLevelLocks()
+    void HideOpenLevelLocks()
     {
         GameObject[] locks = Constant.currentPlayerMode == 0 ? allLevelLocks : allLevelLocksNext;
-        int savedLevel = PlayerPrefs.GetInt(Constant.currentPlayerMode == 0 ? Constant.level : Constant.levelGangster, 1);
-        for (int i = 0; i < savedLevel && i < locks.Length; i++)
+        for (int i = 0; i < PlayerPrefs.GetInt(LevelKey, 1) && i < locks.Length; i++)
         {
             locks[i].SetActive(false);
         }
@@ -507,7 +512,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     {
         SoundManager.PlaySound(0);
         // A level above the mode's saved level is still locked.
-        if (selectedLevel > PlayerPrefs.GetInt(Constant.currentPlayerMode == 0 ? Constant.level : Constant.levelGangster, 1))
+        if (selectedLevel > PlayerPrefs.GetInt(LevelKey, 1))
         {
             return;
         }
@@ -704,18 +709,15 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     /// </summary>
     void UnlockNextLevelOfMode()
     {
+        int nextLevel = PlayerPrefs.GetInt(LevelKey, 1) + 1;
+        PlayerPrefs.SetInt(LevelKey, nextLevel);
         if (Constant.currentPlayerMode == 0)
-        {
-            Constant.currentLevel = PlayerPrefs.GetInt(Constant.level, 1) + 1;
-            PlayerPrefs.SetInt(Constant.level, Constant.currentLevel);
-        }
+            Constant.currentLevel = nextLevel;
         else
-        {
-            Constant.currentLevelGangster = PlayerPrefs.GetInt(Constant.levelGangster, 1) + 1;
-            PlayerPrefs.SetInt(Constant.levelGangster, Constant.currentLevelGangster);
-        }
-        ShowLevelLocks();
+            Constant.currentLevelGangster = nextLevel;
+        HideOpenLevelLocks();
     }
+
     int coins;
     
     public void buyItem(int inappID)
@@ -806,7 +808,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         BackStack.stack.Push(Episode[Constant.currentPlayerMode]);
         CarSelectionScreenPolice.SetActive(false);
         Episode[Constant.currentPlayerMode].SetActive(true);
-        ShowLevelLocks();
+        HideOpenLevelLocks();
     }
 
     public void reward_function()

@@ -127,11 +127,13 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt(Constant.PlayerCoins, 2500);
         Do("tap Play", "tap Police", "tap Select", "tap UnlockNextLevel");
         Assert.Equal(2, PlayerPrefs.GetInt(Constant.level));
+        Assert.Equal(2, Constant.currentLevel);
         Assert.False(Locked("Level2"));
         Assert.Equal(1500, Coins);
 
         Do("tap Back", "tap Back", "tap Gangster", "tap Select", "tap UnlockNextLevel");
-        Assert.Equal(2, PlayerPrefs.GetInt(Constant.levelGangster));
+        Assert.Equal(2, Constant.currentLevelGangster);
+        Assert.False(Locked("Level2"));
         Assert.Equal(500, Coins);
         Do("tap UnlockNextLevel");
         Assert.Equal(2, PlayerPrefs.GetInt(Constant.levelGangster));
