@@ -160,9 +160,10 @@ public partial class Host
     {
         var cars = new GameObject[5];
         for (int i = 0; i < 5; i++)
+        {
             cars[i] = New((mode == 0 ? "PoliceCar" : "GangsterCar") + (i + 1), menu.CurrentGarage[mode]);
-        foreach (GameObject car in cars)
-            car.transform.localPosition = menu.AwayPos;
+            cars[i].transform.localPosition = menu.AwayPos;
+        }
         return cars;
     }
 }

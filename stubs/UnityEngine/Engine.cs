@@ -205,7 +205,7 @@ namespace UnityEngine
                 active = c.gameObject.activeInHierarchy;
             }
             if (!active)
-                routines.FindAll(r => r.owner == c).ForEach(Finish);
+                StopRoutines(c);
             bool live = active && !c.destroyed && (!(c is Behaviour b) || b.enabled);
             if (live == c.live)
                 return;
@@ -313,7 +313,7 @@ namespace UnityEngine
                 Send(c, "OnDisable");
             }
             c.destroyed = true;
-            routines.FindAll(r => r.owner == c).ForEach(Finish);
+            StopRoutines(c);
         }
 
         static void Purge()
@@ -378,6 +378,8 @@ namespace UnityEngine
                 return;
             }
         }
+
+        static void StopRoutines(Component owner) => routines.FindAll(r => r.owner == owner).ForEach(Finish);
 
         static void Finish(Routine routine)
         {
