@@ -96,6 +96,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         {
             unlockAllLevelsNext.SetActive(Constant.currentLevelGangster < 10);
         }
+        WatchVideoToPlayBonusLevel.SetActive(Constant.currentLevel < 10);
 
     }
 
@@ -152,7 +153,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
                 break;
             case 1:
                 // Random.Range with integers excludes the upper bound, so the bonus level is above
-                // the current level and at most 10. At level 10 the range is empty and returns 11.
+                // the current level and at most 10. The button hides once level 10 is open.
                 int level = UnityEngine.Random.Range(Constant.currentLevel + 1, 11);
                 PlayerPrefs.SetInt("SELECTED_LEVEL", level);
                 Constant.Selected_Level = level;
@@ -446,7 +447,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         PrePageButton.SetActive(pageVisible == 0 ? false : true);
 
         // Hard-coded child path: while the ninth child of the first child is active, the mode is
-        // forced to 0 and all garages are hidden every frame.
+        // forced to 0 and all garages and the Back button are hidden every frame.
         if (transform.GetChild(0).GetChild(8).gameObject.activeInHierarchy)
         {
             Constant.currentPlayerMode = 0;
@@ -456,6 +457,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
             CurrentGarage[1].SetActive(false);
 
             graggeCamera.SetActive(false);
+            backButton.SetActive(false);
 
         }
     }
@@ -716,6 +718,9 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         else
             Constant.currentLevelGangster = nextLevel;
         HideOpenLevelLocks();
+        // With the mode's ten levels open, its offer and the bonus level hide, as in Awake.
+        (Constant.currentPlayerMode == 0 ? unlockAllLevels : unlockAllLevelsNext).SetActive(nextLevel < 10);
+        WatchVideoToPlayBonusLevel.SetActive(Constant.currentLevel < 10);
     }
 
     int coins;
@@ -792,10 +797,10 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         // The screen is pushed before it is shown, so OnBackPressed can return to the mode
         // selection screen.
         BackStack.stack.Push(CarSelectionScreen[Constant.currentPlayerMode]);
-        carSHowWithPosition();
 
         ModeSelectionScreen.SetActive(false);
         CarSelectionScreen[Constant.currentPlayerMode].SetActive(true);
+        carSHowWithPosition();
         CurrentGarage[Constant.currentPlayerMode].SetActive(true);
         graggeCamera.SetActive(true);
     }

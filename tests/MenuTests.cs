@@ -70,13 +70,14 @@ public class MenuTests : GameTest
         Assert.True(Active("CoinPackDialog"));
         Do("tap Close");
         Assert.False(Active("CoinPackDialog"));
+        Assert.False(Active("Back"));
     }
 
     [Fact]
     public void GarageShowsEachCarAndUnlocksItOnlyForEnoughCoins()
     {
         Boot();
-        Do("tap Play", "tap Police", "tap NextCar");
+        Do("tap Play", "tap Police", "tap NextCar", "tap Back", "tap Police");
         Assert.Equal(Vector3.zero, Obj("PoliceCar2").transform.localPosition);
         Assert.Equal(new Vector3(0, -100, 0), Obj("PoliceCar1").transform.localPosition);
         Assert.Equal("1000", Obj("CarPrice").GetComponent<Text>().text);
@@ -123,13 +124,15 @@ public class MenuTests : GameTest
     [Fact]
     public void UnlockNextLevelOpensTheModesNextLevelOnlyForEnoughCoins()
     {
+        PlayerPrefs.SetInt(Constant.level, 9);
         Boot();
         PlayerPrefs.SetInt(Constant.PlayerCoins, 2500);
         Do("tap Play", "tap Police", "tap Select", "tap UnlockNextLevel");
-        Assert.Equal(2, PlayerPrefs.GetInt(Constant.level));
-        Assert.Equal(2, Constant.currentLevel);
-        Assert.False(Locked("Level2"));
+        Assert.Equal(10, PlayerPrefs.GetInt(Constant.level));
+        Assert.Equal(10, Constant.currentLevel);
+        Assert.False(Locked("Level10"));
         Assert.Equal(1500, Coins);
+        Assert.False(Active("UnlockAllLevels") || Active("BonusLevel"));
 
         Do("tap Back", "tap Back", "tap Gangster", "tap Select", "tap UnlockNextLevel");
         Assert.Equal(2, Constant.currentLevelGangster);
@@ -180,6 +183,11 @@ public class MenuTests : GameTest
         Assert.InRange(Constant.Selected_Level, 2, 10);
         Assert.Equal(Constant.Selected_Level, PlayerPrefs.GetInt("SELECTED_LEVEL"));
         Assert.Equal(Constant.GameplayScreen, Application.loadedLevelName);
+
+        PlayerPrefs.SetInt(Constant.level, 10);
+        Engine.LoadScene(Constant.HomeScreen);
+        Do("wait 0.1", "tap Play", "tap Police", "tap Select");
+        Assert.False(Active("BonusLevel"));
     }
 
     [Fact]
