@@ -6,8 +6,7 @@ using static Kit;
 
 /// <summary>
 /// The gameplay scene as the editor's scene would hold it. Arrays are sized for ten levels:
-/// some scripts index them by level, some by level - 1, and the fixed obstacles and hit counts
-/// by the highest open level, which reaches 11 once level 10 is done.
+/// some scripts index them by level, some by level - 1.
 /// </summary>
 public partial class Host
 {
@@ -53,15 +52,16 @@ public partial class Host
         hud.LevelComplete.AddComponent<RateUsHandler>().rateUs = hud.rateUs;
         hud.LoadingScreen = New("LoadingScreen", hudObject, false);
         hud.LoadingScreen.AddComponent<Loading>();
-        hud._gtimer = New("Timer", hudObject).AddComponent<GTimer>();
+        // Under the car controls, so the countdown stops whenever play does.
+        hud._gtimer = New("Timer", controls).AddComponent<GTimer>();
         hud._gtimer.timerLabel = Label("TimerLabel", hud._gtimer.gameObject);
         hud._gtimer.timerImage = Picture("TimerImage", hud._gtimer.gameObject).GetComponent<Image>();
         hud._gtimer.timerBar = Picture("TimerBar", hud._gtimer.gameObject).GetComponent<Image>();
         hud._gtimer._GameDialogsHandler = hud;
+        hud._scorePointsText = Label("Score", hudObject);
         GameObject checkpointObjective = New("CheckpointObjective", hudObject, false);
         Label("Objective", checkpointObjective, "Drive through all 11 checkpoints before the time is up.");
         Button("OK", checkpointObjective, hud.CloseObjectiveDialog);
-        hud._scorePointsText = Label("Score", hudObject);
         hud.HealthBar = Picture("HealthBar", hudObject);
         hud._alarmingHealth = Label("LowHealth", hudObject, "Low health!", false).gameObject;
         hud.Map = New("Map", hudObject);
@@ -99,10 +99,6 @@ public partial class Host
         fireControl.event_obj = hud.fire_button.AddComponent<EventTrigger>();
         hud.bulletCount = Label("BulletCount", controls, "Bullets").gameObject;
         New("Pedals", controls).AddComponent<RCC_MobileButtons>();
-        GameObject sirenButton = New("Siren", controls);
-        SirenButtonHandler siren = sirenButton.AddComponent<SirenButtonHandler>();
-        sirenButton.AddComponent<Button>().onClick.AddListener(siren.EnableSirenSound);
-        siren._sirenSound = hud._policeSiren;
 
         // The player's cars: a PlayerHandler per mode, which PlayerModeHandler turns on.
         GameObject backMirror = New("BackMirrorCamera", null, false);
@@ -125,7 +121,14 @@ public partial class Host
                 handler._spawnPosition = Enumerable.Range(0, 11).Select(point => New("Spawn" + point, modeObject).At(point == 10 ? 500 : 2 * point, 0, 0).transform).ToArray();
                 handler._lights = new[] { New("SirenLights", modeObject, false) };
                 if (player == 0)
+                {
+                    // The siren lights the police car's lights, so only a scene with a PlayerHandler holds it.
+                    GameObject sirenButton = New("Siren", controls);
+                    SirenButtonHandler siren = sirenButton.AddComponent<SirenButtonHandler>();
+                    sirenButton.AddComponent<Button>().onClick.AddListener(siren.EnableSirenSound);
+                    siren._sirenSound = hud._policeSiren;
                     siren._PlayerHandler = handler;
+                }
             }
             CarChangeButtonHandler carChange = carChanges[player] = modeObject.AddComponent<CarChangeButtonHandler>();
             carChange._playerCars = cars;
@@ -165,7 +168,7 @@ public partial class Host
         enviorment._enviormentOn = sceneries;
         New("CustomScript").AddComponent<custom_script>().enviorment = sceneries;
         GameObject fixedObstacles = New("FixedObstacles");
-        for (int level = 1; level <= 11; level++)
+        for (int level = 1; level <= 10; level++)
             New("FixedObstacle" + level, fixedObstacles, false);
         fixedObstacles.AddComponent<FixedObstacleHandler>();
         GameObject randomObstacles = New("RandomObstacles").At(-200, 0, 0);
@@ -255,7 +258,7 @@ public partial class Host
         GameObject obstacle = New(name).At(x, 0, 0);
         Box(obstacle, 4, trigger);
         ProbesDamage probe = obstacle.AddComponent<ProbesDamage>();
-        probe.totalHitsCount = Enumerable.Repeat(2, 11).ToArray();
+        probe.totalHitsCount = Enumerable.Repeat(2, 10).ToArray();
         return probe;
     }
 }

@@ -64,6 +64,7 @@ public class CarChangeButtonHandler : MonoBehaviour
 				ActiveCar(carSelected);
 			}
 			carSelected++;
+			_GamePlayHud.Player = _playerCars[carSelected];
 
 			Debug.Log("CarSelecvted....." + carSelected);
 			// Relies on the newly active car being the only object tagged "Player" found here.

@@ -33,13 +33,13 @@ public class GTimer : MonoBehaviour
         //Only run when the TimerEnabled = true
         if (TimerEnabled)
         {
-            //Substract Current time
-            CurrentTime -= Time.deltaTime;
+            //Substract Current time, stopping at zero so the label and bars end at 00:00 and 0
+            CurrentTime = Mathf.Max(CurrentTime - Time.deltaTime, 0);
             //Assign Minutes from Current Time
             float hours = Mathf.Floor(CurrentTime / 60);
 
-            //Assign Seconds from Current Time
-            float seconds = CurrentTime % 60;
+            //Assign whole Seconds from Current Time
+            float seconds = Mathf.Floor(CurrentTime % 60);
 
             //Assign Msec from Current Time
             float milliseconds = (CurrentTime * 100) % 100;

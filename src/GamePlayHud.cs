@@ -403,6 +403,7 @@ public class GamePlayHud : MonoBehaviour
         // The skip-video button is enabled on every second failure. Starting from a stored 0, the
         // first fail disables it and the second enables it.
         levelFailCounter++;
+        PlayerPrefs.SetInt("LEVELFAILCOUNTER", levelFailCounter);
 
         if(levelFailCounter % 2 == 0)
             WatchVideoToSkipButton.GetComponent<Button>().interactable = true;
@@ -437,7 +438,7 @@ public class GamePlayHud : MonoBehaviour
         Player.SetActive(false);
         // Enemies are only deactivated, not destroyed, and inactive ones are not found by the tag
         // search.
-        GameObject[] enemy = GameObject.FindGameObjectsWithTag("Enemy");
+        enemy = GameObject.FindGameObjectsWithTag("Enemy");
         foreach (GameObject obj in enemy)
         {
             obj.SetActive(false);
@@ -445,6 +446,8 @@ public class GamePlayHud : MonoBehaviour
         restartCount = 0;
         GPH.player_count = 0;
     }
+    // The enemies the fail dialog hid, which a revive brings back.
+    GameObject[] enemy;
     public void MoreGames()
     {
         SoundManager.PlaySound((int)SoundManager.Sounds.btnTap); ;
@@ -627,9 +630,11 @@ public class GamePlayHud : MonoBehaviour
                 break;
             case 1:
                 //LevelFail
-                // The fail dialog froze time and hid the car.
+                // The fail dialog froze time and hid the car and the enemies.
                 Time.timeScale = 1;
                 Player.SetActive(true);
+                foreach (GameObject obj in enemy)
+                    obj.SetActive(true);
                 Player.GetComponent<HealthScript>().reSpawnPlayerCar();
                 StartCoroutine(hideLevelfailDialog());
                 break;
@@ -639,6 +644,7 @@ public class GamePlayHud : MonoBehaviour
     IEnumerator hideLevelfailDialog() {
         yield return new WaitForSeconds(1f);
         LevelFail.SetActive(false);
+        _levelFailureReason[Constant.reasonOfLevelFail].SetActive(false);
         CarControls.SetActive(true);
     }
 

@@ -34,10 +34,10 @@ public class ProbesDamage : MonoBehaviour
         if (collision.gameObject.tag == "Player" && !isCollision)
         {
             isCollision = true;
-            // totalHitsCount is indexed by Constant.currentLevel minus one, so it needs at least
+            // totalHitsCount is indexed by the played level minus one, so it needs at least
             // one entry per level. Once the limit is reached, scoring stops for good because the
             // flag is never set back to true.
-            if (currentHitsCount == totalHitsCount[Constant.currentLevel - 1])
+            if (currentHitsCount == totalHitsCount[Constant.Selected_Level - 1])
             {
                 shouldAddWinningPoints = false;
             }

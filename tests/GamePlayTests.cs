@@ -14,7 +14,9 @@ public class GamePlayTests : GameTest
     public void ALevelStartsWithTheModesCarAtItsSpawnPointAndItsObjective()
     {
         PlayerPrefs.SetInt("isLoacked6", 0);
-        PlayLevel(4, "Gangster", nextCars: 1);
+        PlayerPrefs.SetInt(Constant.levelGangster, 4);
+        Boot();
+        Do("tap Play", "tap Gangster", "tap NextCar", "tap Select", "tap Level4", "wait 0.3");
         Assert.True(Active("GangsterCar2"));
         Assert.False(Active("PoliceCar1") || Active("GangsterCar1"));
         Assert.Equal(Obj("Spawn1").transform.position, Obj("GangsterCar2").transform.position);
@@ -50,7 +52,7 @@ public class GamePlayTests : GameTest
         Do("tap OK");
         Assert.True(Active("CarControls"));
         Assert.False(Active("ObjectiveDialog"));
-        Assert.Equal("02:10", TextOf("TimerLabel"));
+        Assert.Equal("02:09", TextOf("TimerLabel"));
         Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
         Assert.True(Active("PoliceEnemies"));
         Assert.Equal("Ads: banner hidden", Engine.log.Last(line => line.StartsWith("Ads")));
@@ -61,16 +63,20 @@ public class GamePlayTests : GameTest
     {
         PlayLevel(1);
         Do("tap OK", "wait 35");
-        Assert.Equal("00:35", TextOf("TimerLabel"));
+        Assert.Equal("00:34", TextOf("TimerLabel"));
         Assert.Equal(0.5f, Fill("TimerBar"), 1);
         Do("wait 35.5");
         Assert.Equal(1, Constant.reasonOfLevelFail);
+        Assert.Equal("00:00", TextOf("TimerLabel"));
+        Assert.Equal(0, Fill("TimerBar"));
         Assert.False(Active("LevelFail"));
         Do("wait 2");
         Assert.True(Active("LevelFail") && Active("TimeUp") && !Active("Destroyed"));
         Assert.Equal(0.0001f, Time.timeScale);
         Assert.False(Active("PoliceMusic") || Active("SirenSound") || Active("Player"));
         Assert.False(Obj("SkipLevel").GetComponent<Button>().interactable);
+        Do("tap Restart", "wait 0.3", "tap OK", "wait 72.5");
+        Assert.True(Obj("SkipLevel").GetComponent<Button>().interactable);
     }
 
     [Fact]
@@ -95,6 +101,8 @@ public class GamePlayTests : GameTest
         Assert.Equal("REWARD  100", TextOf("Reward"));
         Assert.Equal(100, PlayerPrefs.GetInt(Constant.PlayerCoins));
         Assert.Equal(2, PlayerPrefs.GetInt(Constant.level));
+        Do("wait 60");
+        Assert.False(Active("TimeUp") || Active("LevelFail"));
 
         Do("tap Next", "wait 0.1");
         Assert.Equal(Constant.HomeScreen, Application.loadedLevelName);
@@ -139,8 +147,10 @@ public class GamePlayTests : GameTest
     [Fact]
     public void ObstaclesDamageTheCarAndScoreUpToTheLevelsHitCount()
     {
-        PlayLevel(3);
-        Do("tap OK", "move Player -30 0 0");
+        // Level 3 replayed with all ten levels done.
+        PlayerPrefs.SetInt(Constant.level, 11);
+        Boot();
+        Do("tap Play", "tap Police", "tap Select", "tap Level3", "wait 0.3", "tap OK", "move Player -30 0 0");
         Assert.Equal(90, Health("PoliceCar1").currentHealth);
         Assert.Equal("20/1", TextOf("Score"));
         Assert.Equal("+20", Obj("ScorePopup(Clone)").GetComponentInChildren<Text>().text);
@@ -224,23 +234,26 @@ public class GamePlayTests : GameTest
     }
 
     [Fact]
-    public void AWatchedVideoRevivesTheCarAndASecondFailOffersTheSkip()
+    public void AWatchedVideoRevivesTheDrivenCarAndTheEnemiesAndASecondFailOffersTheSkip()
     {
-        PlayLevel(1);
-        Do("tap OK", "wait 72.5", "tap Revive");
+        PlayerPrefs.SetInt("isLoacked1", 0);
+        PlayLevel(3);
+        Do("tap OK", "tap ChangeCar", "wait 92.5");
+        Assert.False(Active("PoliceCar2") || Active("Enemy1"));
+        Do("tap Revive");
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal(50, Health("PoliceCar1").currentHealth);
-        Assert.Equal(3, Obj("PoliceCar1").transform.position.y);
+        Assert.Equal(60, Health("PoliceCar2").currentHealth);
+        Assert.Equal(3, Obj("PoliceCar2").transform.position.y);
         Assert.True(Active("LevelFail"));
         Do("wait 1");
-        Assert.False(Active("LevelFail"));
-        Assert.True(Active("CarControls") && Active("PoliceCar1"));
+        Assert.False(Active("LevelFail") || Active("PoliceCar1"));
+        Assert.True(Active("CarControls") && Active("PoliceCar2") && Active("Enemy1"));
 
-        Do("move Player -30 0 0", "move Player 0 0 0", "wait 3", "move Player -30 0 0", "wait 4");
-        Assert.True(Active("Destroyed"));
+        Do("move Player -30 0 0", "move Player 0 0 0", "wait 3", "move Player -30 0 0", "move Player -55.9 0 0", "move Player -56.1 0 0", "wait 4");
+        Assert.True(Active("Destroyed") && !Active("TimeUp"));
         Assert.True(Obj("SkipLevel").GetComponent<Button>().interactable);
         Do("tap SkipLevel");
-        Assert.Equal(2, PlayerPrefs.GetInt(Constant.level));
+        Assert.Equal(4, PlayerPrefs.GetInt(Constant.level));
     }
 
     [Fact]

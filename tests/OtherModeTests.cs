@@ -81,7 +81,7 @@ public class OtherModeTests : GameTest
         Do("tap Play", "tap Police", "tap NextCar", "tap Select", "tap Level3");
         HealthScript car = Obj("PoliceCar2").GetComponent<HealthScript>();
         Assert.True(Active("PoliceCar2"));
-        Assert.False(Active("PoliceCar1"));
+        Assert.False(Active("PoliceCar1") || Active("Siren"));
         Assert.Equal(150, car.startingHealth);
         Do("wait 0.1");
         Assert.Equal(120, car.startingHealth);
