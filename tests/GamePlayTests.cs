@@ -14,9 +14,7 @@ public class GamePlayTests : GameTest
     public void ALevelStartsWithTheModesCarAtItsSpawnPointAndItsObjective()
     {
         PlayerPrefs.SetInt("isLoacked6", 0);
-        PlayerPrefs.SetInt(Constant.levelGangster, 4);
-        Boot();
-        Do("tap Play", "tap Gangster", "tap NextCar", "tap Select", "tap Level4", "wait 0.3");
+        PlayLevel(4, "Gangster", nextCars: 1, policeOpen: 1);
         Assert.True(Active("GangsterCar2"));
         Assert.False(Active("PoliceCar1") || Active("GangsterCar1"));
         Assert.Equal(Obj("Spawn1").transform.position, Obj("GangsterCar2").transform.position);
@@ -148,9 +146,8 @@ public class GamePlayTests : GameTest
     public void ObstaclesDamageTheCarAndScoreUpToTheLevelsHitCount()
     {
         // Level 3 replayed with all ten levels done.
-        PlayerPrefs.SetInt(Constant.level, 11);
-        Boot();
-        Do("tap Play", "tap Police", "tap Select", "tap Level3", "wait 0.3", "tap OK", "move Player -30 0 0");
+        PlayLevel(3, policeOpen: 11);
+        Do("tap OK", "move Player -30 0 0");
         Assert.Equal(90, Health("PoliceCar1").currentHealth);
         Assert.Equal("20/1", TextOf("Score"));
         Assert.Equal("+20", Obj("ScorePopup(Clone)").GetComponentInChildren<Text>().text);

@@ -67,11 +67,12 @@ public abstract class GameTest : IDisposable
         method.Invoke(null, null);
     }
 
-    // Saves the level as open in both modes, boots, and plays it from the mode's level screen
-    // with the car that many places after the first; the objective is then showing.
-    protected void PlayLevel(int level, string mode = "Police", int nextCars = 0)
+    // Saves the level as open in both modes (police's open level is policeOpen where given),
+    // boots, and plays it from the mode's level screen with the car that many places after the
+    // first; the objective is then showing.
+    protected void PlayLevel(int level, string mode = "Police", int nextCars = 0, int policeOpen = 0)
     {
-        PlayerPrefs.SetInt(Constant.level, level);
+        PlayerPrefs.SetInt(Constant.level, policeOpen > 0 ? policeOpen : level);
         PlayerPrefs.SetInt(Constant.levelGangster, level);
         Boot();
         Do("tap Play", "tap " + mode);
