@@ -24,9 +24,9 @@ public class GameState : MonoBehaviour {
 			if (Constant.currentLevel == 0) {
 				PlayerPrefs.SetInt (Constant.level, 1);
 				Constant.currentLevel = PlayerPrefs.GetInt (Constant.level);
-				// A first police run also grants 1000 starting coins. A first gangster run grants
-				// none.
-				PlayerPrefs.SetInt (Constant.PlayerCoins, 1000);
+				// A first police run also grants 1000 starting coins, unless coins are already
+				// saved. A first gangster run grants none.
+				PlayerPrefs.SetInt (Constant.PlayerCoins, PlayerPrefs.GetInt (Constant.PlayerCoins, 1000));
 			}
 		}
 		else

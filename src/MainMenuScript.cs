@@ -153,8 +153,8 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
                 break;
             case 1:
                 // Random.Range with integers excludes the upper bound, so the bonus level is above
-                // the current level and at most 10. The button hides once level 10 is open.
-                int level = UnityEngine.Random.Range(Constant.currentLevel + 1, 11);
+                // the mode's current level and at most 10; level 10 itself once it is open.
+                int level = UnityEngine.Random.Range(Mathf.Min((Constant.currentPlayerMode == 0 ? Constant.currentLevel : Constant.currentLevelGangster) + 1, 10), 11);
                 PlayerPrefs.SetInt("SELECTED_LEVEL", level);
                 Constant.Selected_Level = level;
 
@@ -235,9 +235,9 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     public void onUnlockCarPressed()
     {
         SoundManager.PlaySound(0);
-        // Compares against the raw localCarIndex without the mode 1 offset of 5 that ShowDownHud
+        // Compares against the shown car's price, with the mode 1 offset of 5 that ShowDownHud
         // applies.
-        if (VehicleManager.vehicleArray[localCarIndex].Price <= PlayerPrefs.GetInt(Constant.PlayerCoins))
+        if (VehicleManager.vehicleArray[Constant.currentPlayerMode * 5 + localCarIndex].Price <= PlayerPrefs.GetInt(Constant.PlayerCoins))
         {
             OnUnloackCarDialogPressed();
         }
@@ -256,7 +256,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         ShowDownHud(localCarIndex);
         // Coins are deducted after unlocking, and the HUD is refreshed before the new balance is
         // saved.
-        PlayerPrefs.SetInt(Constant.PlayerCoins, PlayerPrefs.GetInt(Constant.PlayerCoins) - VehicleManager.vehicleArray[localCarIndex].Price);
+        PlayerPrefs.SetInt(Constant.PlayerCoins, PlayerPrefs.GetInt(Constant.PlayerCoins) - VehicleManager.vehicleArray[Constant.currentPlayerMode * 5 + localCarIndex].Price);
         UpdateCoins();
     }
 

@@ -43,8 +43,8 @@ public class SmoothFollowMainMenu : MonoBehaviour
 
     void LateUpdate()
     {
-        // Skips the frame when the current target has been destroyed.
-        if (!target[targetIndex].transform)
+        // Skips the frame when the current target has been destroyed or is unassigned.
+        if (!target[targetIndex])
             return;
 
         float wantedRotationAngle = target[targetIndex].transform.eulerAngles.y;

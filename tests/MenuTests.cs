@@ -34,6 +34,15 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void AFirstPoliceRunKeepsCoinsAlreadySaved()
+    {
+        PlayerPrefs.SetInt(Constant.PlayerCoins, 50);
+        Boot();
+        Assert.Equal(1, PlayerPrefs.GetInt(Constant.level));
+        Assert.Equal(50, Coins);
+    }
+
+    [Fact]
     public void ScreensOpenAndBackClosesThemOneAtATime()
     {
         Boot();

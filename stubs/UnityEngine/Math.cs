@@ -107,6 +107,7 @@ namespace UnityEngine
     {
         public static float Floor(float f) => (float)Math.Floor(f);
         public static float Max(float a, float b) => Math.Max(a, b);
+        public static int Min(int a, int b) => Math.Min(a, b);
         public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
         public static float Clamp01(float value) => Clamp(value, 0, 1);
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
