@@ -613,7 +613,7 @@ public class GamePlayHud : MonoBehaviour
     }
 
     /// <summary>
-    /// WatchVideoNum comes from WatchVideoClicked. Case 0 unlocks the next police level, and case 1
+    /// WatchVideoNum comes from WatchVideoClicked. Case 0 unlocks the mode's next level, and case 1
     /// revives the player car and hides the fail dialog.
     /// </summary>
     private void RewardTheUser()
@@ -623,9 +623,13 @@ public class GamePlayHud : MonoBehaviour
         {
             case 0:
                 //SelectGameMode
-                if (Constant.currentLevel == SelectedLevel)
+                if (Constant.currentPlayerMode == 0 && Constant.currentLevel == SelectedLevel)
                 {
                     PlayerPrefs.SetInt(Constant.level, Constant.currentLevel + 1);
+                }
+                else if (Constant.currentPlayerMode == 1 && Constant.currentLevelGangster == SelectedLevel)
+                {
+                    PlayerPrefs.SetInt(Constant.levelGangster, Constant.currentLevelGangster + 1);
                 }
                 break;
             case 1:

@@ -107,9 +107,11 @@ public class HealthScript : MonoBehaviour
             {
                 Menu.UpdateHeealth(currentHealth / startingHealth);
             }
-            // Only health below zero destroys the car. Exactly zero still counts as alive.
-            if (currentHealth < 0)
+            // Only health below zero destroys the car. Exactly zero still counts as alive. Disabling
+            // this component below makes the enabled check fail on later hits, until a revive.
+            if (currentHealth < 0 && enabled)
             {
+                enabled = false;
                 if (Application.loadedLevelName == Constant.GameplayScreen)
                 {
 					Constant.reasonOfLevelFail = 0;
@@ -166,6 +168,7 @@ public class HealthScript : MonoBehaviour
     {
         // health ++.
         currentHealth = startingHealth/2;
+        enabled = true;
         Menu.UpdateHeealth(currentHealth / startingHealth);
         SmokeParticle.SetActive(false);
 

@@ -71,9 +71,9 @@ public class MiniGun_FireScript_Handler : MonoBehaviour{
         }
 
 
-        // Damage is only checked when FireBullet is called, not every frame, so the damage rate
-        // follows how often the caller fires.
-        if (Physics.Linecast(transform.position, transform.GetChild(0).position, out hit))
+        // Damage is only checked when FireBullet is called to fire, not every frame, so the damage
+        // rate follows how often the caller fires.
+        if (par && Physics.Linecast(transform.position, transform.GetChild(0).position, out hit))
         {
             if (hit.transform.CompareTag("Enemy"))
             {
@@ -106,9 +106,8 @@ public class MiniGun_FireScript_Handler : MonoBehaviour{
 
     void fireBarrel_Rotation()
     {
-        // Passes the quaternion's raw x, y and z components as Euler angle deltas, so the spin
-        // also depends on the current orientation.
-        miniGun_FrontSideRotator.transform.Rotate(miniGun_FrontSideRotator.transform.rotation.x, miniGun_FrontSideRotator.transform.rotation.y, miniGun_FrontSideRotator.transform.rotation.z + Time.deltaTime * barrelRotationSpeed);
+        // Spins the barrel about its own z axis only, whatever its current orientation.
+        miniGun_FrontSideRotator.transform.Rotate(0, 0, Time.deltaTime * barrelRotationSpeed);
     }
 
 

@@ -13,8 +13,10 @@ public class barrier_collider : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		// Every trigger entry counts as one checkpoint; the collider is disabled afterwards so a
+		// Only the player's car counts as one checkpoint; the collider is disabled afterwards so a
 		// checkpoint only counts once.
+		if (other.gameObject.tag != "Player")
+			return;
 		GamePlayHud.GPH.player_count++;
 		StartCoroutine(PlayCheckPointSound());
 		

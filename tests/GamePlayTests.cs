@@ -81,7 +81,10 @@ public class GamePlayTests : GameTest
     public void CheckpointsCountUpAndTheEleventhCompletesTheLevel()
     {
         PlayLevel(1);
-        Do("tap OK");
+        Do("tap OK", "move CrashCar 0 0 20");
+        Assert.False(Playing("Checkpoint1"));
+        Assert.Equal("0/11", TextOf("Score"));
+        Do("move CrashCar -60 0 0");
         for (int i = 1; i <= 11; i++)
         {
             Do("move Player 0 0 " + 20 * i);
@@ -112,8 +115,11 @@ public class GamePlayTests : GameTest
     {
         PlayLevel(3);
         GameObject enemy = Obj("GangsterEnemies").transform.GetChild(0).GetChild(0).gameObject;
+        // The gun turned with the car: the barrel still spins about its own axis only.
+        Obj("Gun").transform.rotation = Quaternion.Euler(0, 90, 0);
         Do("tap OK", "hold Fire", "wait 0.5");
         Assert.Equal(100, Health("Enemy1").currentHealth);
+        Assert.Equal(Vector3.forward, Obj("Rotator").transform.localRotation * Vector3.forward);
         Do("move Enemy1 0 1 15", "wait 0.6");
         Assert.InRange(Health("Enemy1").currentHealth, 1, 50);
         Assert.Equal(Health("Enemy1").currentHealth / 100, Obj("Enemy1").transform.GetChild(0).localScale.z, 3);
@@ -181,10 +187,12 @@ public class GamePlayTests : GameTest
         Assert.Equal(0, Health("PoliceCar1").currentHealth);
         Assert.Equal(0, Fill("HealthBar"));
         Assert.True(Active("LowHealth"));
-        // The crash slows time to half for 2 s, so the dialog's 2 s take 4.
-        Do("move Enemy1 0 0 0", "wait 4");
+        // The crash slows time to half for 2 s, so the dialog's 2 s take 4; a ram on the wreck
+        // counts no second fail.
+        Do("move Enemy1 0 0 0", "move Enemy1 -110 0 50", "move Enemy1 0 0 0", "wait 4");
         Assert.Equal(0, Constant.reasonOfLevelFail);
         Assert.True(Active("LevelFail") && Active("Destroyed"));
+        Assert.False(Obj("SkipLevel").GetComponent<Button>().interactable);
         Assert.False(Active("Enemy1"));
     }
 
@@ -251,6 +259,19 @@ public class GamePlayTests : GameTest
         Assert.True(Obj("SkipLevel").GetComponent<Button>().interactable);
         Do("tap SkipLevel");
         Assert.Equal(4, PlayerPrefs.GetInt(Constant.level));
+    }
+
+    [Fact]
+    public void SkippingAGangsterLevelOpensTheGangstersNextLevel()
+    {
+        PlayerPrefs.SetInt("LEVELFAILCOUNTER", 1);
+        PlayLevel(3, "Gangster");
+        Do("tap OK");
+        for (int ram = 1; ram <= 5; ram++)
+            Do("move Enemy1 0 0 0", "move Enemy1 -110 0 50");
+        Do("wait 4", "tap SkipLevel");
+        Assert.Equal(4, PlayerPrefs.GetInt(Constant.levelGangster));
+        Assert.Equal(3, PlayerPrefs.GetInt(Constant.level));
     }
 
     [Fact]
