@@ -153,8 +153,8 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
                 break;
             case 1:
                 // Random.Range with integers excludes the upper bound, so the bonus level is above
-                // the mode's current level and at most 10; level 10 itself once it is open.
-                int level = UnityEngine.Random.Range(Mathf.Min((Constant.currentPlayerMode == 0 ? Constant.currentLevel : Constant.currentLevelGangster) + 1, 10), 11);
+                // the mode's saved level and at most 10; level 10 itself once it is open.
+                int level = UnityEngine.Random.Range(Mathf.Min(PlayerPrefs.GetInt(LevelKey, 1) + 1, 10), 11);
                 PlayerPrefs.SetInt("SELECTED_LEVEL", level);
                 Constant.Selected_Level = level;
 
