@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -36,27 +35,20 @@ public class GTimer : MonoBehaviour
             //Substract Current time, stopping at zero so the label and bars end at 00:00 and 0
             CurrentTime = Mathf.Max(CurrentTime - Time.deltaTime, 0);
             //Assign Minutes from Current Time
-            float hours = Mathf.Floor(CurrentTime / 60);
+            float minutes = Mathf.Floor(CurrentTime / 60);
 
             //Assign whole Seconds from Current Time
             float seconds = Mathf.Floor(CurrentTime % 60);
 
-            //Assign Msec from Current Time
-            float milliseconds = (CurrentTime * 100) % 100;
-
             //Clamp the minutes to zero below one minute
-            if (hours < 1)
-                hours = 0;
+            if (minutes < 1)
+                minutes = 0;
 
             //Assign Timer to the Text Label to show on the screen.
             if (timerLabel)
             {
-                double h = Math.Round(hours, 0);
-                double s = Math.Round(seconds, 0);
-
-                
                 // Minutes and seconds, for example 125.4 seconds left shows "02:05".
-                timerLabel.text = string.Format("{0:00}:{1:00}", hours, seconds).ToString();
+                timerLabel.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             }
 
             //Assign Current Time for Image Timer
