@@ -20,7 +20,6 @@ public class MiniGun_FireScript_Handler : MonoBehaviour{
     void Start()
     {
         pst = bulletTracer.GetComponent<ParticleSystem>();
-        var em = pst.emission;
     }
 
 	void LateUpdate () {
@@ -95,11 +94,11 @@ public class MiniGun_FireScript_Handler : MonoBehaviour{
 
 
 
-    void playSounds(AudioClip temp)
+    void playSounds(AudioClip clip)
     {
         if (!GetComponent<AudioSource>().isPlaying )
         {
-            GetComponent<AudioSource>().clip = temp;
+            GetComponent<AudioSource>().clip = clip;
             GetComponent<AudioSource>().Play();
         }  
     }
