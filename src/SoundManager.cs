@@ -142,15 +142,14 @@ public class SoundManager : MonoBehaviour {
 	}
 	
 	//=== Funtion to play sound with delay
-    IEnumerator PlaySoundWithDelay(AudioSource Sound, AudioClip pSound, float pDelay, bool pLooped, float pPitch)
+    IEnumerator PlaySoundWithDelay(AudioSource Sound, AudioClip pSound, float pDelay, bool pLooped, float pVolume)
 	{
  		// A delay of 0 still waits until the next frame before the clip starts.
  		yield return new WaitForSeconds(pDelay);
 	
         Sound.GetComponent<AudioSource>().clip = pSound;
         Sound.GetComponent<AudioSource>().loop = pLooped;
-        // The last argument is applied as volume, not pitch.
-        Sound.GetComponent<AudioSource>().volume = pPitch;
+        Sound.GetComponent<AudioSource>().volume = pVolume;
         Sound.GetComponent<AudioSource>().Play();
    }    
 	  
