@@ -728,7 +728,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     public void buyItem(int inappID)
     {
         SoundManager.PlaySound(0);
-        Debug.Log(("GSSInAppPurchases.instance.SKUS[inappID].ID.." + GSSInAppPurchases.instance.SKUS[inappID].ID));
+        Debug.Log("GSSInAppPurchases.instance.SKUS[inappID].ID.." + GSSInAppPurchases.instance.SKUS[inappID].ID);
         GSSInAppPurchases.PurchaseItem(GSSInAppPurchases.instance.SKUS[inappID].ID, this);
     }
 
