@@ -165,7 +165,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void PreviousPage()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         PageObj.transform.GetChild(pageVisible).gameObject.SetActive(false);
         pageVisible--;
         PageObj.transform.GetChild(pageVisible).gameObject.SetActive(true);
@@ -177,7 +177,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void NextPage()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
 
         PageObj.transform.GetChild(pageVisible).gameObject.SetActive(false);
         pageVisible++;
@@ -234,7 +234,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     }
     public void onUnlockCarPressed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         // Compares against the shown car's price, with the mode 1 offset of 5 that ShowDownHud
         // applies.
         if (VehicleManager.vehicleArray[Constant.currentPlayerMode * 5 + localCarIndex].Price <= PlayerPrefs.GetInt(Constant.PlayerCoins))
@@ -249,7 +249,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void OnUnloackCarDialogPressed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         SoundManager.PlaySound(43);
 
         VehicleManager.Unlockcar(0, localCarIndex);
@@ -263,7 +263,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     int localCarIndex;
     public void NextCarshowPressed(int Count)
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         PreButton.SetActive(true);
         if (Constant.currentPlayerMode == 0)
         {
@@ -327,7 +327,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void PreviousCarshowPressed(int Count)
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         if (localCarIndex > 0)
         {
             localCarIndex--;
@@ -464,7 +464,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void Play()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         BackStack.stack.Push(ModeSelectionScreen);
         play.SetActive(false);
         CurrentGarage[Constant.currentPlayerMode].SetActive(false);
@@ -481,7 +481,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         {
             CurrentGarage[0].SetActive(false);
         }
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
 
         PlayerPrefs.SetInt("VehicleSelected", localCarIndex);
 
@@ -512,7 +512,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void OnLevelButtonPressed(int selectedLevel)
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         // A level above the mode's saved level is still locked.
         if (selectedLevel > PlayerPrefs.GetInt(LevelKey, 1))
         {
@@ -539,7 +539,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void OnBackPressed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         if (Constant.Isnext)
         {
             Constant.Isnext = false;
@@ -575,7 +575,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void OnSoundPressed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         // A true sound status means sound is off, so this branch turns sound off.
         if (!Constant.GetSoundStatus())
         {
@@ -616,7 +616,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     public void RateUs()
     {
         rateUs.SetActive(false);
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         play.SetActive(true);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.carchase");
     }
@@ -628,19 +628,19 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void RateUsLater()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         play.SetActive(true);
         rateUs.SetActive(false);
     }
 
     public void OnRemoveAdsPressed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
     }
 
     public void OnSettingPresssed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         Setting.SetActive(true);
         if (!Constant.GetSoundStatus())
         {
@@ -665,7 +665,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     }
     public void MoregamesPressed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         Application.OpenURL(ConsoliAds.Instance.MoreFunURL());
     }
 
@@ -677,13 +677,13 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void OnSettingBackPressed()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         Setting.SetActive(false);
     }
 
     public void UnlockNextLevel()
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         // Coins are only spent when the balance covers the cost, and the LevelUnlock subscribers
         // then run.
         if (Constant.NextLevelUnlockValue <= PlayerPrefs.GetInt(Constant.PlayerCoins))
@@ -727,7 +727,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     
     public void buyItem(int inappID)
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         Debug.Log("GSSInAppPurchases.instance.SKUS[inappID].ID.." + GSSInAppPurchases.instance.SKUS[inappID].ID);
         GSSInAppPurchases.PurchaseItem(GSSInAppPurchases.instance.SKUS[inappID].ID, this);
     }
@@ -792,7 +792,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
         }
 
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
         backButton.SetActive(true);
         // The screen is pushed before it is shown, so OnBackPressed can return to the mode
         // selection screen.
@@ -807,7 +807,7 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
 
     public void OnCarButtonPressed(int selectedVehicle)
     {
-        SoundManager.PlaySound(0);
+        SoundManager.PlaySound((int)SoundManager.Sounds.btnTap);
 
         PlayerPrefs.SetInt("VehicleSelected", selectedVehicle);
         BackStack.stack.Push(Episode[Constant.currentPlayerMode]);
