@@ -45,6 +45,6 @@ public class EnviormentHandler : MonoBehaviour {
     IEnumerator Skyboxchange()
     {
         yield return new WaitForSeconds(2f);
-        RenderSettings.ambientLight = new Color(0.19215687f, 0.19215687f, 0.19215687f);
+        RenderSettings.ambientLight = new Color(49 / 255f, 49 / 255f, 49 / 255f);
     }
 }
