@@ -57,13 +57,11 @@ public class ProbesDamage : MonoBehaviour
                     collision.gameObject.GetComponent<HealthScript>().Damage(30);
                 }
 
-                GameObject Temp = GameObject.FindGameObjectWithTag("Menu");
                 // Uses the winningPoints value from the Inspector unless the speed-dependent
                 // branch overwrote it above.
-                Temp.GetComponent<GamePlayHud>().UpdateScore(winningPoints);
+                GameObject.FindGameObjectWithTag("Menu").GetComponent<GamePlayHud>().UpdateScore(winningPoints);
 
-                GameObject templevelCoins = GameObject.FindGameObjectWithTag("TextHandler");
-                templevelCoins.GetComponent<ScoringTextAnimationHandler>().CreateText(winningPoints);
+                GameObject.FindGameObjectWithTag("TextHandler").GetComponent<ScoringTextAnimationHandler>().CreateText(winningPoints);
                 currentHitsCount++;
             }
             if (shouldExploid)
@@ -86,8 +84,7 @@ public class ProbesDamage : MonoBehaviour
             if (shouldAddWinningPoints)
             {
                 shouldAddWinningPoints = false;
-                GameObject templevelCoins = GameObject.FindGameObjectWithTag("TextHandler");
-                templevelCoins.GetComponent<ScoringTextAnimationHandler>().CreateText(winningPoints);
+                GameObject.FindGameObjectWithTag("TextHandler").GetComponent<ScoringTextAnimationHandler>().CreateText(winningPoints);
             }
         }
     }
