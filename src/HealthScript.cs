@@ -30,8 +30,8 @@ public class HealthScript : MonoBehaviour
     public GameObject BackCameraObject;
     //Checking whether backcamera is on or not
     bool isBackCameraOn = false;
-    //Pos variable to use it for Scaling Size of Healthbar
-    Vector3 pos;
+    //Scale variable to use it for Scaling Size of Healthbar
+    Vector3 barScale;
     bool tutorial;
     public GameObject Arrow1;
     void Start()
@@ -68,11 +68,11 @@ public class HealthScript : MonoBehaviour
                 Arrow1.SetActive(false);
             }
             //Reassigning Healthbar size
-            pos = HealthBar.transform.localScale;
+            barScale = HealthBar.transform.localScale;
             // The bar's z scale is the remaining fraction, for example 30 of 120 health gives
             // 0.25.
-            pos.z = currentHealth / startingHealth;
-            HealthBar.transform.localScale = pos;
+            barScale.z = currentHealth / startingHealth;
+            HealthBar.transform.localScale = barScale;
 
             // Disabling this component below makes the enabled check fail on later hits, so each
             // kill is counted once.
