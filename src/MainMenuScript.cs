@@ -546,10 +546,10 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
         }
         // The top of the stack is the screen being closed. Peek then reactivates the one beneath
         // it, so the stack must keep at least two entries.
-        GameObject tempObj = BackStack.stack.Pop();
-        tempObj.SetActive(false);
+        GameObject closedScreen = BackStack.stack.Pop();
+        closedScreen.SetActive(false);
 
-        if (tempObj.CompareTag("episode"))
+        if (closedScreen.CompareTag("episode"))
         {
             if (Constant.currentPlayerMode == 0)
             {
