@@ -19,13 +19,13 @@ public class ScoringTextAnimationHandler : MonoBehaviour {
 	/// </summary>
 	public void CreateText(int scorePoints)
 	{
-		GameObject temp = Instantiate(_scoringText);
+		GameObject textObj = Instantiate(_scoringText);
 		// Parenting to this transform puts the label on this canvas before its anchored position
 		// is set.
-		temp.transform.SetParent(transform);
-		temp.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,0);
-		temp.GetComponentInChildren<Text>().text = "+" + scorePoints.ToString();
-		temp.GetComponentInChildren<Text>().GetComponent<Animator>().enabled = true;
-		StartCoroutine(DestroyText(1.3f, temp));
+		textObj.transform.SetParent(transform);
+		textObj.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,0);
+		textObj.GetComponentInChildren<Text>().text = "+" + scorePoints.ToString();
+		textObj.GetComponentInChildren<Text>().GetComponent<Animator>().enabled = true;
+		StartCoroutine(DestroyText(1.3f, textObj));
 	}
 }
